@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class HudScript : MonoBehaviour {
+	public bool mistakesMade;
+}

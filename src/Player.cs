@@ -36,6 +36,7 @@ public class Player : MonoBehaviour
 			if (performance > 30) {
 				performance -= 5;
 			}
+			FindObjectOfType<Soundmix> ().Performance = performance;
 			FindObjectOfType<ObstacleLogic>().mistakesWereMade = true;
 			FindObjectOfType<HudScript>().mistakesMade = true;
 			// Any earlier burst is destroyed first, so at most one particle object exists.

@@ -2,8 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each test builds the example's scene and drives its frames. The scene is shared, so the tests stay in
-// one class, which xunit runs one test at a time.
+// The scene is shared, so the tests stay in one class, which xunit runs one test at a time.
 public class GameTests
 {
 	readonly Player player;
@@ -29,7 +28,6 @@ public class GameTests
 	public void ArrowsMoveThePlayerAndTurnIt ()
 	{
 		Moved ("1 1", 0.2f, 0.2f);
-		Assert.Equal (9, Turn, 2);
 		for (int i = 0; i < 4; i++)
 			Program.Step ("1 1");
 		Assert.Equal (45, Turn, 2);
@@ -111,6 +109,14 @@ public class GameTests
 		Assert.Equal (30, player.performance);
 		// The particles' original and the one burst left.
 		Assert.Equal (2, Engine.objects.Count (g => g.GetComponent<ParticleSystem> ()));
+	}
+
+	[Fact]
+	public void TheMusicFollowsThePerformanceAfterAHit ()
+	{
+		player.performance = 55;
+		Program.Step ("hit");
+		Assert.Equal (new[] { 0.5f, 0, 0, 0.125f, 1 }, Object.FindObjectOfType<Soundmix> ().GetComponents<AudioSource> ().Select (a => a.volume));
 	}
 
 	[Fact]

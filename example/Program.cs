@@ -1,6 +1,5 @@
-// The start: it plays the Unity engine's part. It builds the scene in code and runs one frame of 0.1 s
-// for each line read on standard input ("H V" sets the axes, "hit" hits the player, "score N" sets
-// the last sequence), printing what the frame did.
+// The start, in the Unity engine's part: it builds the scene in code, then runs and prints a frame of 0.1 s
+// for each line of input.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -55,7 +54,7 @@ public static class Program
 			+ $"  volumes {volumes} tint {player.GetComponent<TrailRenderer> ().material.GetColor ("_TintColor")} spinner {Turn (Object.FindObjectOfType<RotateScript> ().transform):0.#} text \"{Object.FindObjectOfType<highscoreScript> ().highscoreText.text}\"";
 	}
 
-	// The turn about z in degrees, from 0 to 360, for the rotations about z that the scripts make.
+	// The turn about z in degrees, from 0 to 360.
 	public static float Turn (Transform transform)
 	{
 		float degrees = 2 * Mathf.Atan2 (transform.rotation.z, transform.rotation.w) * Mathf.Rad2Deg;

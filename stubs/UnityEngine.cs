@@ -1,5 +1,5 @@
-// Stands in for the Unity engine, which is not rebuilt here: only the members that src/ calls, plus what
-// the host (example/) needs to build a scene in code and run its frames. The math is real.
+// Stands in for the Unity engine, which is not rebuilt: only what src/ calls and the host (example/) needs.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -22,7 +22,7 @@ namespace UnityEngine
 		public static Vector3 back => new Vector3 (0, 0, -1);
 		public void Normalize ()
 		{
-			float length = System.MathF.Sqrt (x * x + y * y + z * z);
+			float length = MathF.Sqrt (x * x + y * y + z * z);
 			this = length > 1E-05f ? this * (1 / length) : new Vector3 ();
 		}
 		public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
@@ -37,32 +37,32 @@ namespace UnityEngine
 		public static implicit operator N.Quaternion (Quaternion q) => new N.Quaternion (q.x, q.y, q.z, q.w);
 		public static implicit operator Quaternion (N.Quaternion q) => new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
 		public static Quaternion identity => N.Quaternion.Identity;
-		// Unity turns about z first, then x, then y: the same order as yaw, pitch and roll.
+		// Unity's order, z then x then y, is roll, pitch and yaw.
 		public static Quaternion Euler (Vector3 euler) => N.Quaternion.CreateFromYawPitchRoll (euler.y * Deg2Rad, euler.x * Deg2Rad, euler.z * Deg2Rad);
-		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => N.Quaternion.Slerp (a, b, System.Math.Clamp (t, 0, 1));
-		internal const float Deg2Rad = System.MathF.PI / 180;
+		public static Quaternion Slerp (Quaternion a, Quaternion b, float t) => N.Quaternion.Slerp (a, b, Math.Clamp (t, 0, 1));
+		internal const float Deg2Rad = MathF.PI / 180;
 	}
 
 	public class Transform
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
-		// The axis is in the object's own space, so the turn comes after its rotation.
+		// About an axis in the object's own space.
 		public void Rotate (Vector3 axis, float angle) => rotation = (N.Quaternion)rotation * N.Quaternion.CreateFromAxisAngle (N.Vector3.Normalize (new N.Vector3 (axis.x, axis.y, axis.z)), angle * Quaternion.Deg2Rad);
 	}
 
 	public static class Mathf
 	{
-		public const float Rad2Deg = 180 / System.MathF.PI;
-		public static float Atan2 (float y, float x) => System.MathF.Atan2 (y, x);
-		public static float Abs (float f) => System.MathF.Abs (f);
-		public static float Min (float a, float b) => System.MathF.Min (a, b);
-		public static float Max (float a, float b) => System.MathF.Max (a, b);
+		public const float Rad2Deg = 180 / MathF.PI;
+		public static float Atan2 (float y, float x) => MathF.Atan2 (y, x);
+		public static float Abs (float f) => MathF.Abs (f);
+		public static float Min (float a, float b) => MathF.Min (a, b);
+		public static float Max (float a, float b) => MathF.Max (a, b);
 	}
 
 	public static class Input
 	{
-		// Set by the host; an axis it has not set is 0.
+		// Set by the host.
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float> ();
 		public static float GetAxisRaw (string axisName) => axes.GetValueOrDefault (axisName);
 	}
@@ -81,7 +81,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log (object message) => System.Console.WriteLine (message);
+		public static void Log (object message) => Console.WriteLine (message);
 	}
 
 	public struct Color
@@ -158,8 +158,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component { public Color startColor; }
 	public class AudioSource : Component { public float volume = 1; }
 
-	// The host's part of the engine: the live objects, and one frame that calls each new MonoBehaviour's
-	// Start, then every live one's Update, as Unity finds them (private or not).
+	// The host's part: the live objects, and a frame that calls each new MonoBehaviour's Start, then each Update.
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new List<GameObject> ();

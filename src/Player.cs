@@ -31,7 +31,6 @@ public class Player : MonoBehaviour
 	/// </summary>
 	public void TalkShitGetHit() {
 		bool madeMistake = FindObjectOfType<ObstacleLogic> ().mistakesWereMade;
-		HudScript hud = FindObjectOfType<HudScript> ();
 		if (!madeMistake) {
 			if (performance > 30) {
 				performance -= 5;
@@ -47,10 +46,9 @@ public class Player : MonoBehaviour
 			// The particles copy the sprite colour before the player group is greyed below.
 			activeParticles.GetComponent<ParticleSystem>().startColor = GetComponent<SpriteRenderer>().color;
 
-			Color target = Color.grey;
 			MaterialManager mat = FindObjectOfType<MaterialManager> ();
 			if (mat) {
-				mat.SetGroupColor (mat.playerGroup, target);
+				mat.SetGroupColor (mat.playerGroup, Color.grey);
 			}
 		}
 	}
@@ -113,7 +111,6 @@ public class Player : MonoBehaviour
 	public void setEnvironmentForce(eEnvironmentEffects effect, float intensity, Vector3 dir) {
 		m_environmentEffect = effect;
 		m_environmentIntensity = intensity;
-		Vector3 tempForce = new Vector3 (0.0f, 0.0f, 0.0f);
 		switch (m_environmentEffect) {
 		case eEnvironmentEffects.NONE:
 			m_environmentForce = new Vector3 (0.0f, 0.0f, 0.0f);

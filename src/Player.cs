@@ -56,7 +56,7 @@ public class Player : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		reboundVector = new Vector3 (0.0f, 0.0f, 0.0f);
+		reboundVector = Vector3.zero;
 	}
 
 	/// <summary>
@@ -67,7 +67,7 @@ public class Player : MonoBehaviour
 		float vertical = Input.GetAxisRaw("Vertical");
 		float horizontal = Input.GetAxisRaw("Horizontal");
 
-		Vector3 dePos  = new Vector3(0.0f, 0.0f, 0.0f);
+		Vector3 dePos  = Vector3.zero;
 		dePos.y += vertical * velocity * Time.deltaTime;
 		dePos.x += horizontal * velocity * Time.deltaTime;
 
@@ -96,11 +96,11 @@ public class Player : MonoBehaviour
 
 	public float reboundStrength = 1.0f;
 	public float reboundDamping = 0.5f;
-	public Vector3 reboundVector = new Vector3 (0.0f, 0.0f, 0.0f);
+	public Vector3 reboundVector = Vector3.zero;
 
 	public enum eEnvironmentEffects {NONE, WIND, EARTHSHAKE};
 
-	private Vector3 m_environmentForce = new Vector3 (0.0f, 0.0f, 0.0f);
+	private Vector3 m_environmentForce = Vector3.zero;
 	private eEnvironmentEffects m_environmentEffect;
 	private float m_environmentIntensity;
 
@@ -113,7 +113,7 @@ public class Player : MonoBehaviour
 		m_environmentIntensity = intensity;
 		switch (m_environmentEffect) {
 		case eEnvironmentEffects.NONE:
-			m_environmentForce = new Vector3 (0.0f, 0.0f, 0.0f);
+			m_environmentForce = Vector3.zero;
 			break;
 		case eEnvironmentEffects.WIND:
 			m_environmentForce = dir;
